@@ -33,6 +33,45 @@ public static partial class Program
 
     static void DanceGame()
     {
+        MainCamera();
+        GameDDR game = Game<GameDDR>("GameDDR");
+        for (int i = 0; i < 8; i++)
+        {
+            Render("beat", null, 0, 0, game.transform);
+        }
+        game._BeatBar = Render("beat bar", "beat bar", 0, 0).gameObject;
+        game._targetArea = Render("target", "target", 0, 0, game._BeatBar.transform).transform;
+        game._startArea = Render("start", null, 15, 0, game._BeatBar.transform).transform;
+        game._Buttons = Sprites("cross", "circle", "square");
+        game._ButtonNames = new[] { "Cross", "Circle", "Square" };
+        game._scoreThresholds = new[] { 0.25f, 0.5f };
+        game._scorePoints = new[] { 5f, 2f, -1f };
+        game._scoreSprites = new[] { "perfect", "good", "miss" }.Select(Prefab).ToArray();
+        game._speed = 5;
+        game._rate = 1;
+        game._speedMultipliers = new[] { 1f, 1.25f, 1.5f };
+        game._progressBarScaler = new GameObject("progress").transform;
+        Render("progress bar", "progress bar", 0, 4.5f, game._progressBarScaler);
+        game._UITimer = Label("timer", "", 7, 4.5f);
+        game._queen = Render("queen", null, 0, 2.5f).gameObject.AddComponent<Queen>();
+        (game._queen._Dance1, game._queen._Dance2, game._queen._Dance3) = Dances("queen");
+        for (int player = 1; player <= 4; player++)
+        {
+            DancingPenguin penguin = Render("penguin " + player, null, player * 4 - 10, 0).gameObject.AddComponent<DancingPenguin>();
+            penguin._gameMaster = game;
+            penguin._player = player;
+            (penguin._Dance1, penguin._Dance2, penguin._Dance3) = Dances("penguin");
+        }
+    }
+
+    /// <summary>
+    /// A dance for each button: rest, first pose, second pose.
+    /// </summary>
+    static (Sprite[], Sprite[], Sprite[]) Dances(string dancer)
+    {
+        Sprite rest = new Sprite(dancer);
+        Sprite[] Dance(string button) => new[] { rest, new Sprite(dancer + " " + button + " 1"), new Sprite(dancer + " " + button + " 2") };
+        return (Dance("cross"), Dance("circle"), Dance("square"));
     }
 
     static void MexicanWave()
@@ -69,6 +108,25 @@ public static partial class Program
         SpriteRenderer renderer = obj.AddComponent<SpriteRenderer>();
         renderer.sprite = sprite == null ? null : new Sprite(sprite);
         return renderer;
+    }
+
+    static SpriteRenderer Prefab(string sprite)
+    {
+        SpriteRenderer renderer = GameObject.Prefab(sprite).AddComponent<SpriteRenderer>();
+        renderer.sprite = new Sprite(sprite);
+        return renderer;
+    }
+
+    static T Game<T>(string name) where T : GameBase, new()
+    {
+        T game = new GameObject(name).AddComponent<T>();
+        game._testing = false;
+        return game;
+    }
+
+    static void MainCamera()
+    {
+        new GameObject("Main Camera").AddComponent<Camera>();
     }
 
     static Sprite[] Sprites(params string[] names)

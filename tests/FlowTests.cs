@@ -11,7 +11,8 @@ public class FlowTests
     internal static int Scene => SceneManager.GetActiveScene().buildIndex;
 
     /// <summary>
-    /// Boots, waits out the splash, and skips games with S from the menu until the scene is loaded.
+    /// Boots, waits out the splash, skips games with S from the menu until the scene is loaded, and
+    /// plays its first frame.
     /// </summary>
     internal static void Reach(int scene)
     {
@@ -21,6 +22,7 @@ public class FlowTests
         {
             Program.Play("S");
         } while (Scene != scene);
+        Program.Play("");
     }
 
     [Fact]
