@@ -76,6 +76,26 @@ public static partial class Program
 
     static void MexicanWave()
     {
+        MainCamera();
+        GameMexicanWave game = Game<GameMexicanWave>("GameMexicanWave");
+        game._PenguinGroup = new GameObject("penguins");
+        for (int i = 0; i < 12; i++)
+        {
+            MexicanPenguin penguin = Render("penguin", null, 0, 0, game._PenguinGroup.transform).gameObject.AddComponent<MexicanPenguin>();
+            penguin._sprites = Sprites("penguin", "penguin crouch", "penguin jump");
+        }
+        game._Buttons = new[] { "Cross", "Circle", "Square" };
+        game._partyCannons = new[] { Particles("party cannon", -8), Particles("party cannon", 8) };
+        game._successParty = new[] { Particles("success party", 0) };
+        game._UITimer = Label("timer", "", 7, 4.5f);
+        game._ButtonIcons = new[] { "cross", "circle", "square" }.Select((b, i) => Render(b + " icon", b, i - 1, 3).gameObject).ToArray();
+    }
+
+    static ParticleSystem Particles(string name, float x)
+    {
+        GameObject obj = new GameObject(name);
+        obj.transform.position = new Vector3(x, 4, 0);
+        return obj.AddComponent<ParticleSystem>();
     }
 
     static void RiverRace()
