@@ -100,6 +100,40 @@ public static partial class Program
 
     static void RiverRace()
     {
+        MainCamera();
+        GameRiver game = Game<GameRiver>("GameRiver");
+        game._Rivers = new[] { River("river 1", 4), River("river 2", 3.5f), River("river 3", 3) };
+        game._Boats = new[] { Boat(0.75f), Boat(-0.75f) };
+        game._GameTime = 30;
+        game._UITimer = Label("timer", "", 7, 4.5f);
+    }
+
+    /// <summary>
+    /// A river layout: a trigger from behind the boats to past the right screen edge.
+    /// </summary>
+    static GameObject River(string name, float width)
+    {
+        GameObject river = Render(name, name, 1.5f, 0).gameObject;
+        river.AddComponent<BoxCollider2D>().size = new Vector2(21, width);
+        return river;
+    }
+
+    static Transform Boat(float y)
+    {
+        SpriteRenderer boat = Render("boat", "boat", -7, y);
+        Rigidbody2D body = boat.gameObject.AddComponent<Rigidbody2D>();
+        body.mass = 1;
+        body.drag = 0.2f;
+        body.angularDrag = 2;
+        Boat rowers = boat.gameObject.AddComponent<Boat>();
+        rowers._players = new int[2];
+        rowers._leftSprites = Sprites("left oar", "left oar raised", "left oar stroke");
+        rowers._leftRow = Render("left oar", null, -7, y + 0.3f, boat.transform);
+        rowers._leftRow.sprite = rowers._leftSprites[0];
+        rowers._rightSprites = Sprites("right oar", "right oar raised", "right oar stroke");
+        rowers._rightRow = Render("right oar", null, -7, y - 0.3f, boat.transform);
+        rowers._rightRow.sprite = rowers._rightSprites[0];
+        return boat.transform;
     }
 
     static void WineWhine()
