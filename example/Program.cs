@@ -30,14 +30,15 @@ public static partial class Program
 
     /// <summary>
     /// One step: an optional number of frames (1 when left out), then names. A KeyCode goes down in the
-    /// step's first frame, show returns what is on screen after the step, and any other name is an axis
-    /// held through the step.
+    /// step's first frame, show returns what is on screen after the step, mic=level is the level that the
+    /// players whine at through the step (silence otherwise), and any other name is an axis held through it.
     /// </summary>
     public static string Play(string line)
     {
         int frames = 1;
         bool show = false;
         Input.axes.Clear();
+        Microphone.level = 0;
         foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
             if (int.TryParse(word, out int count))
@@ -47,6 +48,10 @@ public static partial class Program
             else if (word == "show")
             {
                 show = true;
+            }
+            else if (word.StartsWith("mic="))
+            {
+                Microphone.level = float.Parse(word.Substring(4));
             }
             else if (Enum.IsDefined(typeof(KeyCode), word))
             {

@@ -138,6 +138,14 @@ public static partial class Program
 
     static void WineWhine()
     {
+        MainCamera();
+        GameWineWhine game = Game<GameWineWhine>("GameWineWhine");
+        game._audio = game.gameObject.AddComponent<AudioSource>();
+        game._glasses = new[] { Render("glass", "glass", 0, 0).gameObject, Render("ghost glass", "glass ghost", 0, 0).gameObject, Render("ghost glass", "glass ghost", 0, 0).gameObject };
+        game._brokenGlass = Render("broken glass", "broken glass", 0, 0).gameObject;
+        game._brokenGlass.SetActive(false);
+        game._VibrationDist = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+        game._UITimer = Label("timer", "", 7, 4.5f);
     }
 
     static void Win()

@@ -167,8 +167,10 @@ public class GameWineWhine : GameBase {
             height = _samples[i];
             a |= ((height * maxHeight) > _threshold);
         }
-        // _vibration grows by elapsed time while the microphone records; the threshold flag a is
-        // computed but not used.
-        _vibration += Time.deltaTime;
+        // _vibration grows by elapsed time while a sample is over _threshold.
+        if (a)
+        {
+            _vibration += Time.deltaTime;
+        }
     }
 }
