@@ -163,7 +163,7 @@ namespace UnityEngine
         Transform _parent;
         internal List<Transform> children = new List<Transform>();
 
-        public Vector3 localPosition;
+        internal Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
         /// <summary>
         /// The turn about z in degrees, which Rigidbody2D changes.
