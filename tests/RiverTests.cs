@@ -31,8 +31,6 @@ public class RiverTests
         FlowTests.Reach(5);
         Boat[] boats = Object.FindObjectsOfType<Boat>();
         Assert.Equal(2, boats.Length);
-        Program.Play("5 Cross" + boats[0]._players[1]);
-        Program.Play("5");
         while (!boats[0].Banked())
         {
             Program.Play("5 Cross" + boats[0]._players[1]);

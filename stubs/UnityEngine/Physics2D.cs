@@ -56,8 +56,8 @@ namespace UnityEngine
             float dt = Time.deltaTime;
             if (isKinematic || constraints == RigidbodyConstraints2D.FreezeAll)
             {
-                velocity = Vector3.zero;
-                angularVelocity = 0;
+                velocity = force = Vector3.zero;
+                angularVelocity = torque = 0;
             }
             velocity = 1 / (1 + dt * drag) * (velocity + dt / mass * force);
             angularVelocity = (angularVelocity + dt / mass * torque * 180 / System.MathF.PI) / (1 + dt * angularDrag);
