@@ -181,9 +181,7 @@ public static partial class Program
 
     static T Game<T>(string name) where T : GameBase, new()
     {
-        T game = new GameObject(name).AddComponent<T>();
-        game._testing = false;
-        return game;
+        return new GameObject(name).AddComponent<T>();
     }
 
     static void MainCamera()

@@ -93,7 +93,7 @@ public class Boat : MonoBehaviour {
             {
                 _leftRow.sprite = _leftSprites[1];
             }
-            else if (_buttonStates[0] == ButtonStates.OnRelease ||
+            else if ((_checkClear[0] && _buttonStates[0] == ButtonStates.OnRelease) ||
                         (_checkClear[0] && _buttonStates[0] == ButtonStates.Released))
             {
                 _leftRow.sprite = _leftSprites[2];
@@ -118,7 +118,7 @@ public class Boat : MonoBehaviour {
             {
                 _rightRow.sprite = _rightSprites[1];
             }
-            else if (_buttonStates[1] == ButtonStates.OnRelease ||
+            else if ((_checkClear[1] && _buttonStates[1] == ButtonStates.OnRelease) ||
                                     (_checkClear[1] && _buttonStates[1] == ButtonStates.Released))
             {
                 _rightRow.sprite = _rightSprites[2];

@@ -111,11 +111,11 @@ public class DancingPenguin : MonoBehaviour {
                     _sprite.sprite = _AllDances[i][0];
                 }
             }
+        }
 
-            if (_danceDelay > 0)
-            {
-                _danceDelay -= Time.deltaTime;
-            }
+        if (_danceDelay > 0)
+        {
+            _danceDelay -= Time.deltaTime;
         }
     }
 

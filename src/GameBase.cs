@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class GameBase : MonoBehaviour {
 
-    public bool _testing = true;
+    public bool _testing = false;
 
     protected GameManager _gameManager;
 
     void Awake ()
     {
-        // With _testing left true, _gameManager stays null and subclasses that call it will throw.
+        // With _testing set, _gameManager stays null and subclasses that call it will throw.
         if (!_testing)
         {
             _gameManager = GameManager.Instance;

@@ -166,8 +166,11 @@ public class GameDDR : GameBase {
                 {
                     scoreIndex = i;
                     // Points shrink with stage, e.g. 10 points at stage 2 add 5.
-                    _completion += _scorePoints[i] / _gameManager.Stage();
-                    // player is 1-based, from 1 to 4.
+                    // A player scores once a beat; player is 1-based, from 1 to 4.
+                    if (!_playersDanced[player - 1])
+                    {
+                        _completion += _scorePoints[i] / _gameManager.Stage();
+                    }
                     _playersDanced[player - 1] = true;
                 }
             }

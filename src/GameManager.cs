@@ -76,7 +76,7 @@ public class GameManager : MonoBehaviour {
                 {
                     Application.Quit();
                 }
-                else if (Input.GetKeyDown(KeyCode.S) || Input.GetAxis("Cross1") != 0)
+                else if (Input.GetKeyDown(KeyCode.S) || Input.GetButtonDown("Cross1"))
                 {
                     StartNewGame();
                 }

@@ -65,12 +65,12 @@ public class GameRiver : GameBase {
             _UITimer.color = Color.red;
         }
 
-        // Both ending conditions are checked each frame, so OnEndOfGame can be called more than
-        // once.
+        // Only the first ending condition met in a frame is reported.
         if (_GameTimer <= 0 || (_Boats[0].GetComponent<Boat>().Banked() &&
                             _Boats[1].GetComponent<Boat>().Banked()))
         {
             _gameManager.OnEndOfGame(false);
+            return;
         }
 
         foreach(Transform t in _Boats)
@@ -78,6 +78,7 @@ public class GameRiver : GameBase {
             if (t.position.x > _EndGoal)
             {
                 _gameManager.OnEndOfGame(true);
+                return;
             }
         }
     }

@@ -37,7 +37,16 @@ public class DanceTests
     }
 
     [Fact]
-    public void FarOrWrongPressesCostThePenaltyAndTheTimerRunningOutLoses()
+    public void APressHoldsThePenguinsFirstPoseHalfASecondThenItsSecond()
+    {
+        FlowTests.Reach(3);
+        Program.Play("Cross2");
+        Assert.Contains("penguin 2: penguin cross 1", Program.Play("20 show"));
+        Assert.Contains("penguin 2: penguin cross 2", Program.Play("10 show"));
+    }
+
+    [Fact]
+    public void FarOrWrongPressesCostThePenaltyARepeatScoresNothingAndTheTimerRunningOutLoses()
     {
         FlowTests.Reach(3);
         while (!BeatOnTarget())
@@ -47,6 +56,8 @@ public class DanceTests
         Assert.Contains("perfect(Clone): perfect", Program.Play("Cross1 Cross2 Cross3 Cross4 show"));
         Assert.Equal(0.2f, Progress, 3);
         Assert.Contains("miss(Clone): miss", Program.Play("Circle1 show"));
+        Assert.Equal(0.19f, Progress, 3);
+        Program.Play("Cross2");
         Assert.Equal(0.19f, Progress, 3);
 
         SpriteRenderer[] beats = Game.GetComponentsInChildren<SpriteRenderer>();

@@ -59,7 +59,7 @@ public class FlowTests
         Program.Play("");
         Assert.Equal($"all waves completed in {frames * 0.02f:0.0}s", Program.Show().Trim());
 
-        Program.Play("Cross1");
+        Program.Play("3 Cross1");
         Assert.Equal(2, Scene);
         Program.Play("S");
         Assert.InRange(Scene, 3, 5);
