@@ -73,7 +73,7 @@ public class GameWineWhine : GameBase {
         Vector3 randTrans = Vector3.zero;
         // Shake grows along the curve as _vibration approaches _breakLimit.
         float maxDist = 0.5f * _VibrationDist.Evaluate(_vibration / _breakLimit);
-        float nii = 5.4321f * maxDist * Time.time;
+        float noiseInput = 5.4321f * maxDist * Time.time;
 
         switch(_state)
         {
@@ -100,15 +100,14 @@ public class GameWineWhine : GameBase {
                     // faster than that.
                     _vibration = Mathf.MoveTowards(_vibration, 0, _cooldown * Time.deltaTime);
 
-                    Transform gf = _glasses[2].transform;
-                    Vector3 wtf = _glasses[0].transform.position;
-                    _glasses[1].transform.position = wtf;
+                    Vector3 glassPosition = _glasses[0].transform.position;
+                    _glasses[1].transform.position = glassPosition;
                     // The two ghost glasses sit on the real glass, then move in opposite
                     // directions to make the shake.
-                    gf.position = wtf;
+                    _glasses[2].transform.position = glassPosition;
 
-                    randTrans.x = maxDist *  Mathf.PerlinNoise(nii, nii / 2.13f);
-                    randTrans.y = maxDist *  Mathf.PerlinNoise(nii / 2.15f, nii);
+                    randTrans.x = maxDist *  Mathf.PerlinNoise(noiseInput, noiseInput / 2.13f);
+                    randTrans.y = maxDist *  Mathf.PerlinNoise(noiseInput / 2.15f, noiseInput);
                     
                     _glasses[1].transform.Translate(randTrans);
                     _glasses[2].transform.Translate(-randTrans);
@@ -152,8 +151,7 @@ public class GameWineWhine : GameBase {
 
     void TestSound()
     {
-        float height = 0;
-        bool a = false;
+        bool loud = false;
 	    // Reads the samples currently playing from the microphone clip.
 	    _audio.GetOutputData(_samples, 0);
 
@@ -164,11 +162,10 @@ public class GameWineWhine : GameBase {
 
         for (int i = 0; i <= _samples.Length-1; i++)
         {
-            height = _samples[i];
-            a |= ((height * maxHeight) > _threshold);
+            loud |= _samples[i] * maxHeight > _threshold;
         }
         // _vibration grows by elapsed time while a sample is over _threshold.
-        if (a)
+        if (loud)
         {
             _vibration += Time.deltaTime;
         }
