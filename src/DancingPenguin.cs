@@ -126,7 +126,7 @@ public class DancingPenguin : MonoBehaviour {
         Vector3 pos = transform.position;
         pos.y += 1;
 
-        score = Instantiate(_gameMaster._scoreSprites[index], pos, Quaternion.identity) as SpriteRenderer;
+        score = Instantiate(_gameMaster._scoreSprites[index], pos, Quaternion.identity);
         // Uses elapsed game time as the sorting order, so later popups draw above earlier ones.
         score.sortingOrder = (int)_gameMaster.GetTime();
         Destroy(score.gameObject, 0.15f);
