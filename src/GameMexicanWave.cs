@@ -133,18 +133,18 @@ public class GameMexicanWave : GameBase {
                 // does not advance the wave.
                 if (_currentPeng == _totalPenguins - 1 || !_Penguins[_UsedPenguins[_currentPeng + 1]].Jumping())
                 {
-                    foreach(ParticleSystem i in _partyCannons)
+                    foreach(ParticleSystem cannon in _partyCannons)
                     {
-                        i.transform.position = _Penguins[_UsedPenguins[_currentPeng]].transform.position;
-                        i.Emit(25);
+                        cannon.transform.position = _Penguins[_UsedPenguins[_currentPeng]].transform.position;
+                        cannon.Emit(25);
                     }
                     _currentPeng++;
                     _waveTimer = _waveThreshold;
                     if (_currentPeng == _totalPenguins)
                     {
-                        foreach (ParticleSystem i in _successParty)
+                        foreach (ParticleSystem party in _successParty)
                         {
-                            i.Play();
+                            party.Play();
                         }
                         _completeTimer = 2f;
                     }
