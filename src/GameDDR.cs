@@ -67,8 +67,8 @@ public class GameDDR : GameBase {
 
     void Update ()
     {
-        int numPressed = 0;
-        int firstOnScreen = 0;
+        int numMoved = 0;
+        int beatIndex = 0;
         int tempNextToPress = _nextToPress;
         int numMissed = 0;
         int playerCount;
@@ -99,24 +99,24 @@ public class GameDDR : GameBase {
             }
         }
 
-        for (; numPressed < _numToPress; numPressed++)
+        for (; numMoved < _numToPress; numMoved++)
         {
-            firstOnScreen = (_nextToPress + numPressed) % _Beats.Length;
-            _Beats[firstOnScreen].transform.Translate(translateVel);
+            beatIndex = (_nextToPress + numMoved) % _Beats.Length;
+            _Beats[beatIndex].transform.Translate(translateVel);
 
-            if (_Beats[firstOnScreen].transform.position.x <= _targetArea.position.x)
+            if (_Beats[beatIndex].transform.position.x <= _targetArea.position.x)
             {
                 if (!_queenDanced)
                 {
                     _queenDanced = true;
                     // The queen shows the move once, when a beat reaches the target; the beat's
                     // name carries its button index.
-                    _queen.Dance(int.Parse(_Beats[firstOnScreen].name));
+                    _queen.Dance(int.Parse(_Beats[beatIndex].name));
                 }
-                else if (_Beats[firstOnScreen].transform.position.x < _targetArea.position.x - 1)
+                else if (_Beats[beatIndex].transform.position.x < _targetArea.position.x - 1)
                 {
-                    _Beats[firstOnScreen].enabled = false;
-                    tempNextToPress = (firstOnScreen + 1) % _Beats.Length;
+                    _Beats[beatIndex].enabled = false;
+                    tempNextToPress = (beatIndex + 1) % _Beats.Length;
                     numMissed++;
                     _queenDanced = false;
 
